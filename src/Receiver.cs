@@ -1,0 +1,9 @@
+using Cross.Android;
+using UnityEngine;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class Receiver
+{
+}
