@@ -294,7 +294,7 @@ public class MyGameManager : MonoBehaviour
         }
 
         // Third data argument 0 marks a return to stage select; Retry sends 1 instead.
-        Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
+        Cross.WebService.Service.InsertCommonHistory((Cross.CommonHistoryType)3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
                                     ,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null);
 
         SoundManager.soundManager.BGMPlay(true, 0);
@@ -331,7 +331,7 @@ public class MyGameManager : MonoBehaviour
             clear = 1;
         }
 
-        Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
+        Cross.WebService.Service.InsertCommonHistory((Cross.CommonHistoryType)3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
                                     ,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null);
 
         Application.LoadLevel(2);

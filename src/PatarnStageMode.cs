@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PatarnStageMode
+{
+	public bool On;
+	public string[] nowStageData;
+	public int nowStageProgress;
+	public int nowEreaProgress;
+}

@@ -1,0 +1,52 @@
+// Stand-in for Unity's Android Java bridge: a plain Java side that records each call (kind "java") and
+// answers what the device would; anything else answers default(T).
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		internal readonly string className;
+		internal AndroidJavaObject(string className) { this.className = className; }
+
+		public void Call(string methodName, params object[] args) => Answer<object>(methodName, args);
+		public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
+		public T Get<T>(string fieldName) => Answer<T>(fieldName, null);
+		public void Dispose() { }
+		public override string ToString() => className;
+
+		internal T Answer<T>(string member, object[] args)
+		{
+			EngineHost.Record("java", className + "." + member + (args == null ? "" : "(" + string.Join(", ", args.Select(Show)) + ")"));
+			object a = null;
+			switch (className + "." + member)
+			{
+				case "com.unity3d.player.UnityPlayer.currentActivity": a = new AndroidJavaObject("android.app.Activity"); break;
+				case "android.app.Activity.getApplicationContext": a = this; break;
+				case "android.app.Activity.getPackageName": a = Application.package; break;
+				case "android.app.Activity.getPackageManager": a = new AndroidJavaObject("android.content.pm.PackageManager"); break;
+				case "android.content.pm.PackageManager.getPackageInfo": a = new AndroidJavaObject("android.content.pm.PackageInfo"); break;
+				case "android.content.pm.PackageInfo.versionCode": a = 1; break;
+				case "android.os.Environment.getExternalStorageDirectory": a = new AndroidJavaObject("java.io.File"); break;
+				case "java.io.File.getAbsolutePath":
+				case "java.io.File.getPath":
+				case "java.io.File.toString": a = Application.ExternalStorage; break;
+				case "java.util.Locale.getDefault": a = new AndroidJavaObject("java.util.Locale"); break;
+				case "java.util.Locale.getCountry": a = "US"; break;
+				case "java.util.Locale.getLanguage": a = "en"; break;
+			}
+			return a is T t ? t : default(T);
+		}
+
+		static string Show(object o) => o is string s ? "\"" + s + "\"" : o is Array arr ? "[" + string.Join(", ", arr.Cast<object>().Select(Show)) + "]" : o?.ToString() ?? "null";
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+		public void CallStatic(string methodName, params object[] args) => Answer<object>(methodName, args);
+		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
+		public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, null);
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.SceneManagement: src only names the namespace (scenes load through Application.LoadLevel).
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneManager { }
+}

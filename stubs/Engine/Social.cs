@@ -1,0 +1,29 @@
+// Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms): it routes to the active
+// platform, which the Google Play Games stand-in sets.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportScore(long score, string board, Action<bool> callback);
+	}
+}
+
+namespace UnityEngine
+{
+	public static class Social
+	{
+		public static ISocialPlatform Active { get; set; }
+		public static ILocalUser localUser => Active.localUser;
+		public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
+	}
+}

@@ -1,0 +1,93 @@
+// Stand-in for the Google Play Games plugin: a sign-in and leaderboard service kept in memory.
+// PlayGamesPlatform becomes Social.Active; it signs in at once, keeps each leaderboard's best score
+// and records every call as "gpg".
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform : ISocialPlatform
+	{
+		public static PlayGamesPlatform Instance { get; private set; }
+
+		public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
+
+		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
+
+		public static PlayGamesPlatform Activate()
+		{
+			if (Instance == null)
+			{
+				Instance = new PlayGamesPlatform();
+			}
+			Social.Active = Instance;
+			EngineHost.Record("gpg", "activate");
+			return Instance;
+		}
+
+		public ILocalUser localUser => user;
+
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			Scores[board] = Scores.TryGetValue(board, out long best) ? Math.Max(best, score) : score;
+			EngineHost.Record("gpg", "report score " + score + " to " + board);
+			callback?.Invoke(user.authenticated);
+		}
+
+		public void SignOut()
+		{
+			user.authenticated = false;
+			EngineHost.Record("gpg", "sign out");
+		}
+	}
+
+	class PlayGamesLocalUser : ILocalUser
+	{
+		public bool authenticated { get; set; }
+
+		public void Authenticate(Action<bool> callback)
+		{
+			authenticated = true;
+			EngineHost.Record("gpg", "sign in");
+			callback?.Invoke(true);
+		}
+	}
+}
+
+namespace GooglePlayGames.BasicApi
+{
+	public interface OnStateLoadedListener
+	{
+	}
+
+	public interface AppStateClient
+	{
+		void LoadState(int slot, OnStateLoadedListener listener);
+
+		void UpdateState(int slot, byte[] data, OnStateLoadedListener listener);
+	}
+}
+
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+	public class Invitation
+	{
+	}
+}
+
+namespace GooglePlayGames.OurUtils
+{
+	public static class Misc
+	{
+		public static T CheckNotNull<T>(T value)
+		{
+			if (value == null)
+			{
+				throw new ArgumentNullException();
+			}
+			return value;
+		}
+	}
+}
