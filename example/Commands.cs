@@ -40,7 +40,19 @@ public static class Commands
 		if (p.Length == 0 || p[0].StartsWith("#")) return;
 		string arg = p.Length > 1 ? p[1].Trim() : "";
 		string[] a = arg.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-		switch (p[0])
+		try
+		{
+			Dispatch(p[0], arg, a, line);
+		}
+		catch (FormatException)
+		{
+			EngineHost.Record("host", "bad number in: " + line);
+		}
+	}
+
+	static void Dispatch(string command, string arg, string[] a, string line)
+	{
+		switch (command)
 		{
 			case "wait": Run(Num(arg)); break;
 			case "press": Press(arg); break;
@@ -55,15 +67,11 @@ public static class Commands
 		}
 	}
 
-	// The engine keeps no public count of requests in flight; its coroutine list shows them.
-	static readonly FieldInfo coroutines = typeof(EngineHost).Assembly.GetType("UnityEngine.Runtime").GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Static);
-	static readonly FieldInfo waitsOn = typeof(Coroutine).GetField("wait", BindingFlags.NonPublic | BindingFlags.Instance);
-
 	/// <summary>One frame; a web request in flight is let finish first (up to 10 s), so the server answers within a frame.</summary>
 	public static void Step()
 	{
 		Stopwatch sw = Stopwatch.StartNew();
-		while (sw.ElapsedMilliseconds < 10000 && ((IEnumerable)coroutines.GetValue(null)).Cast<object>().Any(c => waitsOn.GetValue(c) is WWW w && !w.isDone))
+		while (sw.ElapsedMilliseconds < 10000 && EngineHost.Pending)
 		{
 			Thread.Sleep(1);
 		}
@@ -123,10 +131,10 @@ public static class Commands
 			return;
 		}
 		float direction = side == "l" ? -1f : 1f;
-		InFrame(() => MyGameManager.gameManager.MoveStart(side));
-		for (int i = 0; i < Math.Round(seconds * 60); i++)
+		for (int i = 0; i < Math.Max(1, Math.Round(seconds * 60)); i++)
 		{
-			if (i % 6 == 0) InFrame(() => { if (MyGameManager.gameManager) MyGameManager.gameManager.RotatePlayer(direction); });
+			bool first = i == 0;
+			if (i % 6 == 0) InFrame(() => { MyGameManager gm = MyGameManager.gameManager; if (!gm) return; if (first) gm.MoveStart(side); gm.RotatePlayer(direction); });
 			else Step();
 		}
 		InFrame(() => { if (MyGameManager.gameManager) MyGameManager.gameManager.MoveEnd(side); });

@@ -47,6 +47,8 @@ namespace UnityEngine
 		public static List<GameObject> Objects => Runtime.objects.Where(g => g.InScene).ToList();
 		/// <summary>Ends every object, time back to 0, records cleared, PlayerPrefs re-read; scenes stay registered.</summary>
 		public static void Reset() => Runtime.Reset();
+		/// <summary>Whether a web request (WWW) is still in flight.</summary>
+		public static bool Pending => WWW.inFlight > 0;
 	}
 
 	static class Runtime
@@ -275,6 +277,18 @@ namespace UnityEngine
 			try { scenes[index].build(); }
 			finally { quiet--; }
 			foreach (var go in objects.Where(g => g.transform.parent == null).ToArray()) Refresh(go);
+			DestroyPending();
+		}
+
+		// Objects destroyed in Awake/OnEnable during a load end before they ever start, as in Unity.
+		static void DestroyPending()
+		{
+			while (pendingDestroy.Count > 0)
+			{
+				var batch = pendingDestroy.ToArray();
+				pendingDestroy.Clear();
+				foreach (var obj in batch) DestroyNow(obj);
+			}
 		}
 
 		internal static void Frame()
@@ -317,13 +331,7 @@ namespace UnityEngine
 				RunCoroutines(false);
 				foreach (var mb in behaviours.ToArray()) if (mb.onEnabled && mb.started) Send(mb, "LateUpdate");
 				RunCoroutines(true);
-
-				while (pendingDestroy.Count > 0)
-				{
-					var batch = pendingDestroy.ToArray();
-					pendingDestroy.Clear();
-					foreach (var obj in batch) DestroyNow(obj);
-				}
+				DestroyPending();
 			}
 			finally { inFrame = false; }
 			if (pendingLevel >= 0) DoLoad(pendingLevel);

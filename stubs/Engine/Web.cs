@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -17,12 +18,14 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient();
+		internal static int inFlight;
 		volatile bool done;
 		string body = "", err;
 
 		public WWW(string url, WWWForm form)
 		{
 			var content = new FormUrlEncodedContent(form.fields);
+			Interlocked.Increment(ref inFlight);
 			Task.Run(async () =>
 			{
 				try
@@ -35,6 +38,7 @@ namespace UnityEngine
 				}
 				catch (Exception e) { err = e.InnerException?.Message ?? e.Message; }
 				done = true;
+				Interlocked.Decrement(ref inFlight);
 			});
 		}
 

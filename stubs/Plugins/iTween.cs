@@ -66,8 +66,10 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		if (stopped)
+		if (stopped || args == null)
 		{
+			// A copy made by Instantiate carries no tween.
+			if (!stopped) End();
 			return;
 		}
 		elapsed += Time.deltaTime;
