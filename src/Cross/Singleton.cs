@@ -5,7 +5,7 @@ namespace Cross {
 	/// シングルトン: the scene's object of type T (a derived type counts), found when first asked for
 	/// </summary>
 	public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
-		private static T instance;
+		protected static T instance;
 
 		public static T Instance {
 			get {
@@ -20,18 +20,7 @@ namespace Cross {
 	/// <summary>
 	/// シングルトン: the first object is kept across scene loads, later copies are destroyed
 	/// </summary>
-	public class SingletonDontDestroy<T> : MonoBehaviour where T : MonoBehaviour {
-		private static T instance;
-
-		public static T Instance {
-			get {
-				if (instance == null) {
-					instance = FindObjectOfType<T>();
-				}
-				return instance;
-			}
-		}
-
+	public class SingletonDontDestroy<T> : Singleton<T> where T : MonoBehaviour {
 		protected virtual void Awake() {
 			if (instance == null) {
 				instance = this as T;
