@@ -66,6 +66,7 @@ public class ScreenShotButton : MonoBehaviour
 		{
 			textureHeight = targetTexture.rectTransform.sizeDelta.y;
 		}
+		UrlCheck();
 	}
 
 	/// <summary>

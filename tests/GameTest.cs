@@ -20,13 +20,17 @@ using UnityEngine.UI;
 
 public abstract class GameTest : IDisposable
 {
-	const BindingFlags Any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+	protected const BindingFlags Any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	static readonly string dataFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json");
 	static readonly Type server = Assembly.Load("Server").GetType("Server");
 	protected static readonly string Url = StartServer();
 	protected readonly string Device = Directory.CreateTempSubdirectory("game-test-").FullName;
 
-	static GameTest() => Scenes.Register();
+	static GameTest()
+	{
+		Scenes.Register();
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(dataFile);
+	}
 
 	protected GameTest()
 	{
@@ -139,11 +143,17 @@ public abstract class GameTest : IDisposable
 
 	static bool Named(Transform t, string[] p, int i) => t && t.name == p[i] && (i == 0 || Named(t.parent, p, i - 1));
 
-	protected static T Find<T>(string path) => Find(path).GetComponent<T>();
+	protected static T Find<T>(string path) where T : Component
+	{
+		string[] p = path.Split('/');
+		return EngineHost.Objects.Where(g => Named(g.transform, p, p.Length - 1)).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+	}
 	protected static string Shown(string path) => Find<Text>(path).text;
 	protected static bool Active(string path) => Find(path) is GameObject g && g.activeInHierarchy;
 	protected static List<string> Rec(string kind) =>
 		EngineHost.Records.Where(r => r.StartsWith(kind + ": ")).Select(r => r.Substring(kind.Length + 2)).ToList();
+
+	protected static string[][] StageLines() => UnityEngine.Object.FindObjectOfType<StageData>().stageData;
 
 	/// <summary>Tube names of the game scene in the order they lie along the course.</summary>
 	protected static List<string> Tubes() =>
