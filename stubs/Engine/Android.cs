@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal readonly string className;
 		internal AndroidJavaObject(string className) { this.className = className; }
 
-		public void Call(string methodName, params object[] args) => Answer<object>(methodName, args);
 		public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
 		public T Get<T>(string fieldName) => Answer<T>(fieldName, null);
 		public void Dispose() { }

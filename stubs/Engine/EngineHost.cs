@@ -26,10 +26,6 @@ namespace UnityEngine
 		public static void LoadScene(int index) => Runtime.LoadLevel(index);
 		/// <summary>One frame of 1/60 s.</summary>
 		public static void Step() => Runtime.Frame();
-		public static void Run(float seconds)
-		{
-			for (int i = (int)Math.Round(seconds * 60); i > 0; i--) Runtime.Frame();
-		}
 		/// <summary>Mouse state seen from the next frame on.</summary>
 		public static void SetMouse(Vector3 position, bool down) { Input.mousePosition = position; Input.nextDown = down; }
 		public static void SendApplicationPause(bool paused) => Runtime.SendAll("OnApplicationPause", paused);

@@ -25,7 +25,7 @@ namespace UnityEngine
 	{
 		Material mat;
 		/// <summary>Like Unity, the renderer's own material (made on first use).</summary>
-		public Material material { get => mat ?? (mat = new Material { name = name + " (Instance)" }); set => mat = value; }
+		public Material material => mat ?? (mat = new Material { name = name + " (Instance)" });
 	}
 	public class MeshRenderer : Renderer { }
 

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !IsNull(o);
 		public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => $"{name} ({GetType().Name})";
 		public int GetInstanceID() => id;
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Runtime.Clone(original, position, rotation);
@@ -135,10 +134,9 @@ namespace UnityEngine
 	}
 
 	public enum Space { World, Self }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
-	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal string name;
@@ -147,12 +145,12 @@ namespace UnityEngine
 		internal int frame;
 		internal bool done;
 	}
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
 	public class Transform : Component
 	{

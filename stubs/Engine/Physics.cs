@@ -45,14 +45,14 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
+		public Vector3 center { get; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override (Vector3 min, Vector3 max) Bounds() => Box(center, size);
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center { get; set; }
+		public Vector3 center { get; }
 		public float radius { get; set; } = 0.5f;
 		internal override (Vector3 min, Vector3 max) Bounds()
 		{

@@ -16,7 +16,6 @@ namespace UnityEngine.UI
 	{
 		public Color color { get; set; } = Color.white;
 		public RectTransform rectTransform => (RectTransform)transform;
-		public virtual Texture mainTexture => null;
 	}
 
 	public class Text : Graphic
@@ -33,7 +32,7 @@ namespace UnityEngine.UI
 	public class RawImage : Graphic
 	{
 		public Texture texture { get; set; }
-		public override Texture mainTexture => texture;
+		public Texture mainTexture => texture;
 		public void SetNativeSize() { if (texture) rectTransform.sizeDelta = new Vector2(texture.width, texture.height); }
 	}
 
