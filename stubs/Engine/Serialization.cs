@@ -24,7 +24,7 @@ namespace UnityEngine
 			var list = new List<FieldInfo>();
 			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(Declared))
-					if (IsEngine(t) || !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Storable(f.FieldType))
+					if (IsEngine(t) || !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Storable(f.FieldType))
 						list.Add(f);
 			return cache[type] = list.ToArray();
 		}
