@@ -36,7 +36,7 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("GAME_DEVICE_DIR", Device);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url);
-		File.Copy(Source("../stubs/Server/data.json"), dataFile, true);
+		WriteData(File.ReadAllText(Source("../stubs/Server/data.json")));
 		Relaunch();
 	}
 
@@ -96,7 +96,14 @@ public abstract class GameTest : IDisposable
 	{
 		JsonNode data = JsonNode.Parse(File.ReadAllText(dataFile), null, new System.Text.Json.JsonDocumentOptions { CommentHandling = System.Text.Json.JsonCommentHandling.Skip });
 		data[key] = JsonNode.Parse(json);
-		File.WriteAllText(dataFile, data.ToJsonString());
+		WriteData(data.ToJsonString());
+	}
+
+	// Swapped in whole by a rename, so a request the server is still reading from the last test is never in the way.
+	static void WriteData(string text)
+	{
+		File.WriteAllText(dataFile + ".new", text);
+		File.Move(dataFile + ".new", dataFile, true);
 	}
 
 	/// <summary>What the server stand-in received for one path (after /rest/), as "key=value&..." lines.</summary>
