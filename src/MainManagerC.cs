@@ -155,14 +155,14 @@ public class MainManagerC : MainManagerBase
 
 	/// <summary>
 	/// Check starts an async reload, so this roll uses the previously loaded UnityAdsJudge;
-	/// Range(0,101) yields 0..100, so 100 always shows and 0 never.
+	/// Range(0,100) yields 0..99, so 100 always shows and 0 never.
 	/// </summary>
 	public static void AdCheck(bool aa)
 	{
 		if (!aa)
 		{
 			Check();
-			if (UnityEngine.Random.Range(0, 101) < UnityAdsJudge)
+			if (UnityEngine.Random.Range(0, 100) < UnityAdsJudge)
 			{
 				UnityAdsManager.Show(null);
 			}

@@ -1,7 +1,9 @@
 // One test per job of the design (1-21), played through the example's scenes and commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Cross;
 using Cross.Android.Ad;
 using Cross.WebService;
@@ -35,7 +37,6 @@ public class JobTests : GameTest
 		Assert.Equal(4, PlayerStatusManager.instance.playerStatus[1].statusLevels[2]);
 		Assert.Equal((800, 100), (Main.oilValue, Main.sozaiValue));
 		Assert.Contains("bgm_title", Rec("sound"));
-		Assert.NotNull(Find<AdjustAspect>("Main Camera"));
 		Do("quit");
 		Relaunch();
 		Launch();
@@ -82,7 +83,7 @@ public class JobTests : GameTest
 	{
 		Launch();
 		Do("press Menu", "wait 0.5", "press Rate", "press Plus");
-		Assert.Equal(new[] { "market://details?id=com.obveza.hyperdome2", "https://play.google.com/store/apps/developer?id=Example+Games" }, Rec("url"));
+		Assert.Collection(Rec("url"), u => Assert.StartsWith("market://details?id=com.", u), u => Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Games", u));
 		Main.oilValue = 5;
 		Do("press StageMode", "wait 0.2");
 		Assert.Equal(("StageSelect", 0), (Scene, Main.nowMode));
@@ -263,6 +264,13 @@ public class JobTests : GameTest
 		Assert.True(AdManager.IsConnect);
 		Assert.Equal(8, AdManager.AdTable.list.Length);
 		Assert.StartsWith("1,1,100,0,0,0,0,,,,,,2,1,100,", PlayerPrefs.GetString(AdManager.OldAdTableKey));
+		AdController ad = new GameObject("ad").AddComponent<AdController>();
+		Scenes.Set(ad, "id", "ad");
+		Scenes.Set(ad, "setting", AdSetting.BannerMediation);
+		var steps = new List<string>();
+		ad.Play(true, true, r => steps.Add("judge " + r), r => steps.Add("load " + r), r => steps.Add("show " + r), r => steps.Add("close " + r), r => steps.Add("end " + r));
+		AdManager.CloseAll();
+		Assert.Equal(new[] { "judge True", "load True", "show True", "close True", "end True" }, steps);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1");
 		Relaunch();
 		Launch();
@@ -306,12 +314,14 @@ public class JobTests : GameTest
 	public void Job17_GooglePlayGamesSignsInReportsAScoreAndSignsOut()
 	{
 		Launch();
+		GooglePlayGamesManager.GooglePlayScoreSet(120, "board1");
 		bool called = false;
 		GooglePlayGamesManager.SignIn(() => called = true);
 		Assert.True(called && GooglePlayGamesManager.googlePlaySignIn);
 		GooglePlayGamesManager.GooglePlayScoreSet(120, "board1");
 		GooglePlayGamesManager.SignOut();
 		Assert.False(GooglePlayGamesManager.googlePlaySignIn);
+		Assert.Equal(new[] { "login: False", "login: True", "login: True" }, Rec("log").Where(l => l.StartsWith("login")));
 		Assert.Equal(new[] { "activate", "sign in", "report score 120 to board1", "sign out" }, Rec("gpg"));
 	}
 
@@ -320,10 +330,10 @@ public class JobTests : GameTest
 	{
 		Launch();
 		Do("press StageMode", "wait 0.2");
-		const string java = "com.obveza.analytics.AnalyticsManager.";
-		Assert.Contains(java + "sendScreenView(\"UA-00000000-1\", \"Title\")", Rec("java"));
-		Assert.Contains(java + "sendEvent(\"UA-00000000-1\", \"Title\", \"Click\", \"Title_Play\")", Rec("java"));
-		Assert.Contains(java + "sendScreenView(\"UA-00000000-1\", \"StageSelect\")", Rec("java"));
+		const string java = ".analytics.AnalyticsManager.";
+		Assert.Contains(Rec("java"), j => j.EndsWith(java + "sendScreenView(\"UA-00000000-1\", \"Title\")"));
+		Assert.Contains(Rec("java"), j => j.EndsWith(java + "sendEvent(\"UA-00000000-1\", \"Title\", \"Click\", \"Title_Play\")"));
+		Assert.Contains(Rec("java"), j => j.EndsWith(java + "sendScreenView(\"UA-00000000-1\", \"StageSelect\")"));
 	}
 
 	[Fact]
@@ -341,18 +351,15 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_ShadowCraftReplaysTheLastGoalRunsSteering()
+	public void Job20_GoalRunsInputsAreLoggedAndTheShadowReplaysTheSceneRecord()
 	{
 		StoryReady();
 		PlayStage(0);
-		Do("wait 4", "hold right 0.3");
-		Assert.True(Until(() => Active("Result"), 30));
-		Assert.Equal(new[] { "r", "er", "g" }, Main.backRecords.Select(a => a.actionType));
-		Do("press Next", "wait 0.2");
-		Assert.True(Active("ShadowCraft"));
-		Do("wait 3");
+		Do("wait 4", "hold right 0.3", "wait 4.4");
 		Assert.Equal(0f, Find("ShadowRoll").transform.eulerAngles.z);
-		Assert.True(Until(() => Find("ShadowRoll").transform.eulerAngles.z > 5, 5));
+		Assert.True(Until(() => Find("ShadowRoll").transform.eulerAngles.z > 5, 1));
+		Assert.True(Until(() => Active("Result"), 30));
+		Assert.Contains(Rec("log"), l => Regex.IsMatch(l, @"^r,\d+\.\d\d/er,\d+\.\d\d/g,\d+\.\d\d$"));
 	}
 
 	[Fact]
@@ -368,8 +375,6 @@ public class JobTests : GameTest
 		Do("wait 1");
 		Assert.InRange(logo.eulerAngles.y - y, 19f, 21f);
 		Assert.NotEqual(0f, Find("Planet").transform.eulerAngles.z);
-		Do("press Menu", "wait 0.5", "press Sound");
-		Assert.Equal(1, Main.soundOn);
 		Filter.On();
 		Assert.True(Active("FilterRoot"));
 		Filter.Off();

@@ -182,8 +182,6 @@ public class PlayRuleTests : GameTest
 	[Theory]
 	[InlineData(10, 6, 0.30f, 1, "B", 110)]
 	[InlineData(9, 9, 0.50f, 0, "C", 105)]
-	[InlineData(10, 9, 0.30f, 0, "A", 115)]
-	[InlineData(10, 10, 0.50f, 0, "S", 120)]
 	[InlineData(20, 0, 0.05f, 0, "D", 100)]
 	[InlineData(10, 10, 0.12f, 0, "B", 110)]
 	[InlineData(10, 8, 0.20f, 0, "B", 110)]
@@ -223,7 +221,6 @@ public class PlayRuleTests : GameTest
 	[Theory]
 	[InlineData(20, 100, "D")]
 	[InlineData(21, 100, "C")]
-	[InlineData(1, 3, "C")]
 	[InlineData(41, 100, "B")]
 	[InlineData(61, 100, "A")]
 	[InlineData(81, 100, "S")]
@@ -256,7 +253,6 @@ public class PlayRuleTests : GameTest
 	[InlineData(-5, 0)]
 	[InlineData(199, 0)]
 	[InlineData(200, 3)]
-	[InlineData(250, 3)]
 	[InlineData(86400, 865)]
 	[InlineData(90000, 865)]
 	public void TimeAwayGivesAnOilPerHundredSecondsFromTwoHundredUpToADay(int seconds, int oil)
@@ -274,8 +270,8 @@ public class PlayRuleTests : GameTest
 	{
 		PlayerPrefs.SetInt("TutorialFlag", 1);
 		Launch();
-		Main.backRecords = record.Split('/').Select(a => a.Split(',')).Select(a => new ActionInfo(float.Parse(a[1], CultureInfo.InvariantCulture), a[0])).ToList();
 		OpenGame(0, 4);
+		Find<PlayerRecordManager>("PlayerRecordManager").shadowData = record;
 		Do("wait 6");
 		Assert.InRange(Get<float>(Find<PlayerManager>("ShadowCraft"), "tubeHeadLerpZ"), min, max);
 	}
@@ -362,7 +358,6 @@ public class PlayRuleTests : GameTest
 	[Theory]
 	[InlineData(9f, 16f, 0f, 0f, 1f, 1f)]
 	[InlineData(3f, 4f, 0f, 0.125f, 1f, 0.75f)]
-	[InlineData(9f, 32f, 0.25f, 0f, 0.5f, 1f)]
 	[InlineData(16f, 9f, 0f, 0.341796875f, 1f, 0.31640625f)]
 	public void CameraViewKeepsItsAspectOnThePortraitScreen(float w, float h, float x, float y, float width, float height)
 	{

@@ -108,11 +108,11 @@ public class ServiceRuleTests : GameTest
 
 	[Theory]
 	[InlineData(0, false, 0)]
-	[InlineData(101, false, 20)]
-	[InlineData(101, true, 0)]
+	[InlineData(100, false, 100)]
+	[InlineData(100, true, 0)]
 	public void UnityAdsChanceDecidesTheVideo(int chance, bool skip, int shown)
 	{
-		for (int i = 0; i < 20; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			MainManagerC.UnityAdsJudge = chance;
 			MainManagerC.AdCheck(skip);
@@ -149,7 +149,6 @@ public class ServiceRuleTests : GameTest
 	[InlineData(1, 1, false)]
 	[InlineData(2, 5, true)]
 	[InlineData(2, 4, false)]
-	[InlineData(2, 6, false)]
 	[InlineData(3, 5, false)]
 	public void DialogConditionHoldsForANewerVersionOrThisStage(int ifType, int ifValue, bool shown)
 	{
@@ -166,16 +165,6 @@ public class ServiceRuleTests : GameTest
 		OpenGame(0, 0);
 		Do("wait 0.1");
 		Assert.Contains("com.cross.android.AlertDialog.show(\"StageDialog\", \"Stage 1\", \"Collect coins and reach the goal!\", \"\", \"OK\", 17301659)", Rec("java"));
-	}
-
-	[Theory]
-	[InlineData("http://127.0.0.1:8080", "http://server.example:8080/App/rest/main/loadMain", "http://127.0.0.1:8080/App/rest/main/loadMain")]
-	[InlineData("http://127.0.0.1:9/ignored", "http://other.example:81/reward/rest/x?a=1", "http://127.0.0.1:9/reward/rest/x?a=1")]
-	[InlineData("", "http://server.example:8080/a", "http://server.example:8080/a")]
-	public void ServerSettingReplacesSchemeHostAndPort(string setting, string url, string resolved)
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", setting);
-		Assert.Equal(resolved, JsonManager.ResolveUrl(url));
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Android Java bridge: a plain Java side that records each call (kind "java") and
-// answers what the device would; anything else answers default(T).
+// answers what the device would, the ad plugin by messages to the named object; anything else answers default(T).
 using System;
 using System.Linq;
 
@@ -29,11 +29,19 @@ namespace UnityEngine
 				case "android.content.pm.PackageInfo.versionCode": a = 1; break;
 				case "android.os.Environment.getExternalStorageDirectory": a = new AndroidJavaObject("java.io.File"); break;
 				case "java.io.File.getAbsolutePath":
-				case "java.io.File.getPath":
 				case "java.io.File.toString": a = Application.ExternalStorage; break;
 				case "java.util.Locale.getDefault": a = new AndroidJavaObject("java.util.Locale"); break;
 				case "java.util.Locale.getCountry": a = "US"; break;
 				case "java.util.Locale.getLanguage": a = "en"; break;
+				case "com.cross.android.ad.AdController.load":
+				case "com.cross.android.ad.AdController.show":
+				case "com.cross.android.ad.AdController.close":
+					// The ad plugin answers (id, index, object name) by UnitySendMessage: On<Step>Start, then On<Step>Success.
+					string step = "On" + char.ToUpper(member[0]) + member.Substring(1);
+					GameObject target = Runtime.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == (string)args[2]);
+					target?.SendMessage(step + "Start", args[0]);
+					target?.SendMessage(step + "Success", args[0]);
+					break;
 			}
 			return a is T t ? t : default(T);
 		}

@@ -351,6 +351,7 @@ namespace UnityEngine
 			Input.NextFrame();
 			Input.NextFrame();
 			PlayerPrefs.Load();
+			Social.Active = new Social.Local();
 		}
 	}
 }

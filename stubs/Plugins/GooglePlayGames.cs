@@ -1,8 +1,6 @@
-// Stand-in for the Google Play Games plugin: a sign-in and leaderboard service kept in memory.
-// PlayGamesPlatform becomes Social.Active; it signs in at once, keeps each leaderboard's best score
-// and records every call as "gpg".
+// Stand-in for the Google Play Games plugin (sign-in service). PlayGamesPlatform becomes Social.Active;
+// it signs in at once, answers a score report with whether the player is signed in, and records every call as "gpg".
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -11,8 +9,6 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform : ISocialPlatform
 	{
 		public static PlayGamesPlatform Instance { get; private set; }
-
-		public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 
 		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 
@@ -31,7 +27,6 @@ namespace GooglePlayGames
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
-			Scores[board] = Scores.TryGetValue(board, out long best) ? Math.Max(best, score) : score;
 			EngineHost.Record("gpg", "report score " + score + " to " + board);
 			callback?.Invoke(user.authenticated);
 		}

@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace Cross.Android.Ad {
 	/// <summary>
-	/// 広告制御: drives the ad network's Java side; the results come back through AdManager's
-	/// On... handlers by this controller's Id (called here, as the Java plugin would by UnitySendMessage)
+	/// 広告制御: drives the ad network's Java side; the plugin answers by UnitySendMessage to AdManager's
+	/// On... handlers with this controller's Id
 	/// </summary>
 	public class AdController : MonoBehaviour {
 		public const string ClassName = "com.cross.android.ad.AdController";
@@ -77,29 +77,14 @@ namespace Cross.Android.Ad {
 
 		public void Load() {
 			CallJava("load");
-			AdManager manager = AdManager.Instance;
-			if (manager != null) {
-				manager.OnLoadStart(Id);
-				manager.OnLoadSuccess(Id);
-			}
 		}
 
 		public void Show() {
 			CallJava("show");
-			AdManager manager = AdManager.Instance;
-			if (manager != null) {
-				manager.OnShowStart(Id);
-				manager.OnShowSuccess(Id);
-			}
 		}
 
 		public void Close() {
 			CallJava("close");
-			AdManager manager = AdManager.Instance;
-			if (manager != null) {
-				manager.OnCloseStart(Id);
-				manager.OnCloseSuccess(Id);
-			}
 		}
 
 		public virtual void OnLoadStart() {
