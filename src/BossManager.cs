@@ -63,6 +63,7 @@ public class BossManager : EnemyManager
         StartCoroutine(RotateAI());
         StartCoroutine("AttackAI_BOSS_" + bossNumber);
         HPSlider.gameObject.SetActive(true);
+        HPSlider.value = (float)HP / (float)HPMax;
         nameText.text = name;
     }
 
@@ -294,13 +295,13 @@ IEnumerator AttackAI_BOSS_1()
 
     /// <summary>
     /// Takes a pooled shot of prefab id at attackPoint[attackP] and sets its damage to this unit's
-    /// AttackPoint. Both indices must be within their arrays. The object is returned so callers can
-    /// parent it.
+    /// AttackPoint times damageRate. Both indices must be within their arrays. The object is
+    /// returned so callers can parent it.
     /// </summary>
     GameObject CreateBullet(int id,int damageRate,int attackP)
     {
         var obj = ObjectPool.instance.GetGameObject(shotPrefab[id], attackPoint[attackP].position, Quaternion.identity);
-        obj.GetComponent<Bullet>().point = AttackPoint;
+        obj.GetComponent<Bullet>().point = AttackPoint * damageRate;
         return obj;
 
     }

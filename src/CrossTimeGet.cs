@@ -82,6 +82,12 @@ public class CrossTimeGet : MonoBehaviour
 	//終了時間の記録
 	public void SaveEndTime()
 	{
+		// Without a server time this session the end time is unknown, so none is kept.
+		if (gameStartTime == new DateTime())
+		{
+			PlayerPrefs.SetString(endTimeKey, string.Empty);
+			return;
+		}
 		//終了時間（秒単位に丸める）
 		int endSecound = (int)System.Math.Round(Time.realtimeSinceStartup - pauseEndTimeRealtime);
 

@@ -1,6 +1,5 @@
 /// <summary>
-/// The local and user stage-clear members share the values 50 and 100. Lookups by value cannot tell
-/// each pair apart, and only the EnumLabel strings differ.
+/// Each member has its own value, so a lookup by value finds its own EnumLabel.
 /// </summary>
 public enum GooglePlayGamesAchievementId
 {
@@ -9,9 +8,9 @@ public enum GooglePlayGamesAchievementId
     [Cross.EnumLabel("ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_100")]
     LocalStageClear100 = 100,
     [Cross.EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_50")]
-    UserStageClear50 = 50,
+    UserStageClear50,
     [Cross.EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_100")]
-    UserStageClear100 = 100,
+    UserStageClear100,
     [Cross.EnumLabel("ACHIEVEMENT_ID_STAGE_CREATE")]
     StageCreate = 1,
 }

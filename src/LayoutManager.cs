@@ -267,6 +267,9 @@ public class LayoutManager : MonoBehaviour {
         ereaPointWriteText.gameObject.transform.localScale = new Vector3(1, 1, 1);
         ereaPointWriteText.transform.localPosition = new Vector3(0, 206, 0);
         ereaPointWriteText.text = text;
+        // A message still showing gives up its pending shrink and hide to the new one.
+        iTween.Stop(ereaPointWriteText.gameObject);
+        CancelInvoke("EreaPointTextFalse");
         iTween.ScaleTo(ereaPointWriteText.gameObject, iTween.Hash(
             "y", 0,
             "delay", 2.2f,

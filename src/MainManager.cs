@@ -183,7 +183,7 @@ public class MainManager : MonoBehaviour
 		string text = string.Empty;
 		for (int i = 0; i < record.Count; i++)
 		{
-			text = text + record[i].actionType + "," + record[i].time.ToString("0.00");
+			text = text + record[i].actionType + "," + record[i].time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 			if (i < record.Count - 1)
 			{
 				text += "/";

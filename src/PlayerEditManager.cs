@@ -234,6 +234,8 @@ public class PlayerEditManager : MonoBehaviour
         // one-second move.
         iTween.MoveTo(MathinsHead, iTween.Hash("x", mathinPosi[nowSelectMathinNum], "time", 1.0f, "oncomplete", "TransEnd", "oncompletetarget", this.gameObject));
         ColorImageSet();
+        ColorValueTextWrite();
+        LevelUpCostTextWrite();
 
         PlayerStatusUpValueWrite();
     }

@@ -78,6 +78,7 @@ public class PlayerManager : UnitManager {
 	private float backBoostingRate;
 	private bool boosting;
 	private bool barsting;
+	private bool mutekiF;
 	private float roteTime;
 	private float roteTimeMax = 0.7f;
 
@@ -366,7 +367,7 @@ public class PlayerManager : UnitManager {
 			time += Time.deltaTime;
 
 			if (time > timeMax/2){
-				upperMist.color = Color.Lerp (first, endColor, (time/timeMax) - (timeMax - time));
+				upperMist.color = Color.Lerp (first, endColor, (time - timeMax/2) / (timeMax/2));
 			}
 
 			if (time > timeMax){
@@ -391,6 +392,8 @@ public class PlayerManager : UnitManager {
 	}
 
 	private IEnumerator Barst(){
+		// A restart keeps the muteki saved by the run it cut short, which had already set it on.
+		if (!barsting){ mutekiF = MyGameManager.gameManager.debugManager.muteki; }
 		barsting = true;
 		float time = 0;
 		float timeMax = 4f;
@@ -400,7 +403,6 @@ public class PlayerManager : UnitManager {
 
 		jetParticle.startSize = 1.5f;
 		//ここでむてきつイートをTrueにする
-		bool mutekiF = MyGameManager.gameManager.debugManager.muteki;
 		// Barst borrows the debug muteki flag for invulnerability. The old value is saved so a
 		// muteki that was already on stays on.
 		MyGameManager.gameManager.debugManager.muteki = true;
@@ -513,7 +515,8 @@ public class PlayerManager : UnitManager {
 	}
 
 	private IEnumerator GameOverWaiting(){
-		while (true){
+		// Ends once game over has started, here or by a fall.
+		while (!headRigidbody.isKinematic){
 			// Game over waits for the head's forward velocity to reach zero, plus two frames.
 			if (headRigidbody.velocity.z <= 0){
 				yield return null;

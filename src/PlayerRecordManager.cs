@@ -37,12 +37,12 @@ public class PlayerRecordManager : MonoBehaviour {
 	
 	void Start () {
 		if (!string.IsNullOrEmpty(shadowData) && recordPlay){
-			// The format is entries split by '/', each "action,time", for example "r,1.25/er,1.9".
-			// An entry without a comma or with a bad number throws.
+			// The format is entries split by '/', each "action,time" with a dot decimal, for example
+			// "r,1.25/er,1.9". An entry without a comma or with a bad number throws.
 			string[] shadowDatass = shadowData.Split('/');
 			foreach(string a in shadowDatass){
 				string[] datas = a.Split(',');				
-				records.Add(new ActionInfo(float.Parse(datas[1]), datas[0]));
+				records.Add(new ActionInfo(float.Parse(datas[1], System.Globalization.CultureInfo.InvariantCulture), datas[0]));
 			}
 		}
 		// Playback and recording both use the real-time clock from this moment, so timeScale does

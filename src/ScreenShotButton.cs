@@ -57,7 +57,8 @@ public class ScreenShotButton : MonoBehaviour
 
 	private string AbsoluteFolderPath => Cross.Android.UserData.ExternalStorageDirectory + folderPath;
 
-	private string AbsolutePath => AbsoluteFolderPath + "/" + fileName;
+	// Where the capture lands: the folder below external storage on Android, else the capture path.
+	private string AbsolutePath => Application.platform == RuntimePlatform.Android ? AbsoluteFolderPath + "/" + fileName : path;
 
 	private void Start()
 	{
@@ -106,6 +107,9 @@ public class ScreenShotButton : MonoBehaviour
 					}
 					catch
 					{
+						// No folder, no capture: the click is released as when there is no path.
+						click = false;
+						return;
 					}
 				}
 				// CaptureScreenshot takes a path relative to the app's data folder on Android, so

@@ -65,6 +65,8 @@ public class SoundManager : MonoBehaviour {
 				audioSourse.Play();
 			}else if (!set){
                 audioSourse.Stop();
+                // Forgotten once stopped, so asking for the same track plays it again.
+                backBGM = -1;
             }
         }
 	}

@@ -60,7 +60,7 @@ public class StageData : MonoBehaviour
 	};
 
 	/// <summary>
-	/// Per planet, its areas. Planet n starts with area n (StageProgressPointer reads it so).
+	/// Per planet, its areas.
 	/// </summary>
 	public int[][] ArcadeStageData = new int[][]
 	{

@@ -267,6 +267,7 @@ public class StageManager : MonoBehaviour {
 			//ステージデータをランダムに取得
 			infinitePatarnCreateMode.nowStageData = RandomRotateStageData(stageData.stagePatarnData[UnityEngine.Random.Range(1, stageData.stagePatarnData.Length)]);
 			infinitePatarnCreateMode.nowStageProgress = 0;
+			createTube.name = "00000000000";
 		}
 	}
 
@@ -371,6 +372,7 @@ public class StageManager : MonoBehaviour {
 					patarnStageMode.nowStageData = RandomRotateStageData(nowStageData);
 
 					patarnStageMode.nowStageProgress = 0;
+					createTube.name = "00000000000";
 				}
 				//使えるデータがなければ
 				else
@@ -506,9 +508,9 @@ public class StageManager : MonoBehaviour {
 	string[] RandomRotateStageData(string[] data)
 	{
 
-		// The shift is 0 to 12, so each entry needs at least 12 characters after its
+		// The shift is 0 to 11, so each entry needs at least 11 characters after its
 		// three-character prefix. A shift of 2 moves the first two slots to the end.
-		int rotateNumber = Random.Range(0,13);
+		int rotateNumber = Random.Range(0,12);
 		print(rotateNumber);
 
 		for (int i = 0; i < data.Length; i++)

@@ -36,7 +36,7 @@ public class StageProgressPointer : MonoBehaviour
         arcadeStageMode.nowStageProgress = 0;//どのステージの区間か
         nowDistance = 0;
         stageDataActive = 0;
-        arcadeStageMode.nowStageData = stageData.stageData[stageData.ArcadeEreaData[MainManager.mainManager.arcadeStageNum][arcadeStageMode.nowEreaProgress] ];//現在の区域のステージ情報の取得
+        arcadeStageMode.nowStageData = stageData.stageData[stageData.ArcadeEreaData[stageData.ArcadeStageData[MainManager.mainManager.arcadeStageNum][arcadeStageMode.nowStageProgress]][arcadeStageMode.nowEreaProgress] ];//現在の区域のステージ情報の取得
         // One slot per stage boundary; slot 0 stays 0 for the start.
         int[] wait = new int[stageData.ArcadeStageData[MainManager.mainManager.arcadeStageNum].Length + 1];
         // Each pass advances 5m of course; the loop ends only when every stage of the arcade

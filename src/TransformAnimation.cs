@@ -93,6 +93,7 @@ public class TransformAnimation : MonoBehaviour
 			if (timeMax > 0 && time > timeMax)
 			{
 				this.enabled = false;
+				yield break;
 			}
 		}
 	}

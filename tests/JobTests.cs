@@ -1,6 +1,7 @@
 // One test per job of the design (1-21), played through the example's scenes and commands.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -75,6 +76,15 @@ public class JobTests : GameTest
 		Assert.Equal(111, PlayerPrefs.GetInt("Oil"));
 		PlayerPrefs.SetString("ENDTIME", DateTime.Now.AddSeconds(-5050).ToString());
 		Do("resume", "wait 0.2");
+		Assert.Equal(162, Main.oilValue);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1");
+		Do("quit");
+		Relaunch();
+		Launch();
+		Do("wait 2", "quit");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url);
+		Relaunch();
+		Launch();
 		Assert.Equal(162, Main.oilValue);
 	}
 
@@ -165,6 +175,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job09_HangarUpgradesBuysOilSwipesAndGoesToPlanetSelect()
 	{
+		PlayerPrefs.SetInt("PlayerColors0/2", 1);
 		Launch();
 		Do("press ArcadeMode", "wait 0.5", "press LevelUp0");
 		Assert.Equal((50, 1, "0100"), (Main.sozaiValue, PlayerPrefs.GetInt("PlayerStatus0Info0"), Shown("Cost0")));
@@ -174,7 +185,7 @@ public class JobTests : GameTest
 		Assert.Equal((20, "Color 1"), (Main.sozaiValue, Shown("ColorName")));
 		Do("swipe left", "wait 1.2");
 		Assert.Equal(1, Main.nowSelectMathinNum);
-		Assert.Equal("5UP", Shown("StatusUp0"));
+		Assert.Equal(("5UP", "0050", true), (Shown("StatusUp0"), Shown("Cost0"), Active("ColorPrice2")));
 		Main.onceOnlyRecoverOilFlag = true;
 		Do("press Oil");
 		Assert.Contains(Rec("ad"), a => a.Contains("rewardedVideo"));
@@ -233,7 +244,9 @@ public class JobTests : GameTest
 		int sounds = Rec("sound").Count;
 		Do("press Setting");
 		Assert.Equal(sounds, Rec("sound").Count);
-		Do("press Setting", "press Title", "wait 0.2");
+		Do("press Setting", "press Sound", "press Sound", "press Sound");
+		Assert.True(Find<AudioSource>("SoundManager").isPlaying);
+		Do("press Title", "wait 0.2");
 		Assert.Equal("Title", Scene);
 	}
 
@@ -271,6 +284,10 @@ public class JobTests : GameTest
 		ad.Play(true, true, r => steps.Add("judge " + r), r => steps.Add("load " + r), r => steps.Add("show " + r), r => steps.Add("close " + r), r => steps.Add("end " + r));
 		AdManager.CloseAll();
 		Assert.Equal(new[] { "judge True", "load True", "show True", "close True", "end True" }, steps);
+		ServerData("adTable", "\"broken\"");
+		Relaunch();
+		Launch();
+		Assert.False(AdManager.IsConnect);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1");
 		Relaunch();
 		Launch();
@@ -353,6 +370,8 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job20_GoalRunsInputsAreLoggedAndTheShadowReplaysTheSceneRecord()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		StoryReady();
 		PlayStage(0);
 		Do("wait 4", "hold right 0.3", "wait 4.4");
@@ -360,6 +379,7 @@ public class JobTests : GameTest
 		Assert.True(Until(() => Find("ShadowRoll").transform.eulerAngles.z > 5, 1));
 		Assert.True(Until(() => Active("Result"), 30));
 		Assert.Contains(Rec("log"), l => Regex.IsMatch(l, @"^r,\d+\.\d\d/er,\d+\.\d\d/g,\d+\.\d\d$"));
+		CultureInfo.CurrentCulture = culture;
 	}
 
 	[Fact]

@@ -2,7 +2,10 @@
 // grades, replay and the scene helpers.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using Cross.Android;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -26,6 +29,35 @@ public class PlayRuleTests : GameTest
 	}
 
 	[Fact]
+	public void PatternRotationTurnsElevenAndTwelveSlotEntriesRound()
+	{
+		Story(4);
+		MethodInfo rotate = typeof(StageManager).GetMethod("RandomRotateStageData", Any);
+		for (int i = 0; i < 300; i++)
+		{
+			string[] data = (string[])rotate.Invoke(Game.stageManager, new object[] { new[] { "02 s0000000000", "01 s00000000000" } });
+			Assert.Matches("^02 (?=.{11}$)0*s0*$", data[0]);
+			Assert.Matches("^01 (?=.{12}$)0*s0*$", data[1]);
+		}
+	}
+
+	[Fact]
+	public void ProgressBarMeasuresAPlanetByItsOwnFirstArea()
+	{
+		Launch();
+		EngineHost.LoadScene(4);
+		StageProgressPointer pointer = Find<StageProgressPointer>("StageProgressPointer");
+		pointer.stageData.ArcadeStageData[0] = pointer.stageData.ArcadeStageData[1];
+		pointer.Write(false);
+		int length = pointer.arcadeStageMode.stageMaxLength;
+		float[] marks = pointer.kugiriV;
+		Main.arcadeStageNum = 1;
+		pointer.Write(false);
+		Assert.Equal(length, pointer.arcadeStageMode.stageMaxLength);
+		Assert.Equal(marks, pointer.kugiriV);
+	}
+
+	[Fact]
 	public void ArcadeAreasAreMarkedThenTheBossWaitsAndTheGoalFollowsItsDefeat()
 	{
 		Launch();
@@ -38,10 +70,14 @@ public class PlayRuleTests : GameTest
 		Assert.Equal(new[] { "000000000000f", "000000000000f", "00000000000e", "000000s00000ff", "00000000000e", "000000000000ff", "00000000000", "00000000000" }, Tubes().Take(8));
 		Assert.Equal(1, Game.stageManager.activeBugCount);
 		Assert.True(Find<Image>("Warning").enabled);
+		Game.debugManager.muteki = true;
+		Scenes.Set(Find<BossManager>("Boss1"), "actionTypes", new[] { 2 });
 		Do("wait 4.7");
 		Assert.False(Active("Boss1"));
 		Do("wait 0.4");
 		Assert.True(Active("Boss1"));
+		Assert.True(Until(() => Find<Bullet>("BossLaser(Clone)") != null, 3));
+		Assert.Equal(200, Find<Bullet>("BossLaser(Clone)").point);
 		Find<BossManager>("Boss1").Damage(100000);
 		Assert.True(Until(() => Tubes().Contains("00000000000g"), 5));
 	}
@@ -130,6 +166,20 @@ public class PlayRuleTests : GameTest
 	}
 
 	[Fact]
+	public void ScreenshotWhoseFolderCannotBeMadeLeavesTheButtonToShare()
+	{
+		Story(4);
+		Game.layoutManager.ResultLayoutWrite(5, 5, true, true);
+		Do("wait 0.1");
+		string folder = UserData.ExternalStorageDirectory + Get<string>(Find<ScreenShotButton>("ScreenShot"), "folderPath");
+		Directory.CreateDirectory(Path.GetDirectoryName(folder));
+		File.WriteAllText(folder, "a file where the folder should be");
+		Do("press ScreenShot", "wait 0.2", "press ScreenShot");
+		Assert.Empty(Rec("screenshot"));
+		Assert.Single(Rec("share"));
+	}
+
+	[Fact]
 	public void RunningOutOfOilEndsTheArcadeRun()
 	{
 		PlayerPrefs.SetInt("Shokai", 1);
@@ -175,6 +225,8 @@ public class PlayRuleTests : GameTest
 		Main.oilValue = 790;
 		Do("press Barst");
 		Assert.Equal((800, true), (Main.oilValue, Game.debugManager.muteki));
+		Do("wait 2");
+		Game.PlayerBarstStart();
 		Do("wait 4.2");
 		Assert.Equal((false, false), (Active("Barst"), Game.debugManager.muteki));
 	}
@@ -350,9 +402,13 @@ public class PlayRuleTests : GameTest
 	{
 		TransformAnimation timed = new GameObject("a").AddComponent<TransformAnimation>();
 		Scenes.Set(timed, "timeMax", 0.5f);
+		Scenes.Set(timed, "type", 2);
 		TransformAnimation endless = new GameObject("b").AddComponent<TransformAnimation>();
 		Do("wait 1");
 		Assert.Equal((false, true), (timed.enabled, endless.enabled));
+		timed.transform.localScale = new Vector3(1, 1, 1);
+		Do("wait 0.1");
+		Assert.Equal(new Vector3(1, 1, 1), timed.transform.localScale);
 	}
 
 	[Theory]

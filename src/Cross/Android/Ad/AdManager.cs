@@ -331,9 +331,11 @@ namespace Cross.Android.Ad {
 				IsConnect = AdTable == null ? false : true;
 				
 				try{
-					// Every successful fetch overwrites the device copy, so the next offline start
-					// uses the latest table.
-					OldAdTable = AdTable;//最新の物を保存
+					// Every fetch that gives a table overwrites the device copy, so the next offline
+					// start uses the latest table.
+					if(AdTable != null) {
+						OldAdTable = AdTable;//最新の物を保存
+					}
 				} catch {}
 				if(result != null) {
 					result(AdTable);
