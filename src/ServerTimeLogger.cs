@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Cross;
 using Cross.WebService;
 
-public class Evvibex : MonoBehaviour 
+public class ServerTimeLogger : MonoBehaviour 
 {
 	/// <summary>
 	/// Logs the server time once at start. The lambda receives it as a DateTime.
