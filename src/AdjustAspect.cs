@@ -11,8 +11,8 @@ public class AdjustAspect : MonoBehaviour
 
     public Camera target;
 
-    public float width = 9f;
-    public float height = 16f;
+    public float width = Width;
+    public float height = Height;
     Vector2 oldScreenSize;
 
     private void OnEnable()

@@ -14,12 +14,12 @@ public static class Global
 	{
 		get
 		{
-			return (Theme)PlayerPrefs.GetInt("Global.ThemeKey", 0);
+			return (Theme)PlayerPrefs.GetInt(ThemeKey, 0);
 		}
 		set
 		{
 			theme = value;
-			PlayerPrefs.SetInt("Global.ThemeKey", (int)theme);
+			PlayerPrefs.SetInt(ThemeKey, (int)theme);
 			PlayerPrefs.Save();
 			UpdateTheme();
 		}

@@ -183,7 +183,7 @@ public class LayoutManager : MonoBehaviour {
             // Sprite 2 is the failure result, shown without animation.
             resultLayout.resultTypeImage.sprite = resultLayout.resultTypeSprite[2];
         }
-        if (MainManager.mainManager.nowMode == 0)
+        if (MainManager.mainManager.nowMode == MainManager.Stage_Mode)
         {
 
             resultLayout.rateText = MainManager.mainManager.StageModeClearRateReturn(resultLayout.rateText, score, MyGameManager.gameManager.stageManager.stageData.stageCoinMax[MainManager.mainManager.nowStageNum]);

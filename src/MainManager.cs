@@ -134,13 +134,13 @@ public class MainManager : MonoBehaviour
 
 	public void StageModeStart()
 	{
-		nowMode = 0;
+		nowMode = Stage_Mode;
 		Application.LoadLevel(1);
 	}
 
 	public void ArcadeModeStart()
 	{
-		nowMode = 1;
+		nowMode = Arcade_Mode;
 		Application.LoadLevel(3);
 	}
 

@@ -55,7 +55,7 @@ public class MyGameManager : MonoBehaviour
 
             // Story mode always uses players[2]; only arcade mode takes the selected index.
             int playerNum = 2;
-            if(MainManager.mainManager.nowMode == 1)
+            if(MainManager.mainManager.nowMode == MainManager.Arcade_Mode)
             {
                 playerNum = MainManager.mainManager.nowSelectMathinNum;
             }
@@ -64,7 +64,7 @@ public class MyGameManager : MonoBehaviour
 
             stageManager.nowStageNum = MainManager.mainManager.nowStageNum;
 
-            if (MainManager.mainManager.nowMode == 1)
+            if (MainManager.mainManager.nowMode == MainManager.Arcade_Mode)
             {
                 stageManager.arcadeStageMode.On = true;
 
@@ -72,7 +72,7 @@ public class MyGameManager : MonoBehaviour
                 skybox.material = skyboxMaterials[MainManager.mainManager.arcadeStageNum];
             }
 
-            if(MainManager.mainManager.nowMode == 0)
+            if(MainManager.mainManager.nowMode == MainManager.Stage_Mode)
             {
                 StageNum = MainManager.mainManager.nowStageNum + 1;
                 MainManagerC.LoadInterstitial();
@@ -154,7 +154,7 @@ public class MyGameManager : MonoBehaviour
         clearF = stageClear;
         // Set for every finished run, in both modes.
         MainManager.mainManager.onceOnlyRecoverOilFlag = true;
-        if (MainManager.mainManager.nowMode == 0)
+        if (MainManager.mainManager.nowMode == MainManager.Stage_Mode)
         {
             if (stageClear)
             {
@@ -294,7 +294,7 @@ public class MyGameManager : MonoBehaviour
         }
 
         // Third data argument 0 marks a return to stage select; Retry sends 1 instead.
-        Cross.WebService.Service.InsertCommonHistory((Cross.CommonHistoryType)3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
+        Cross.WebService.Service.InsertCommonHistory(Cross.CommonHistoryType.Retry, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
                                     ,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null);
 
         SoundManager.soundManager.BGMPlay(true, 0);
@@ -331,7 +331,7 @@ public class MyGameManager : MonoBehaviour
             clear = 1;
         }
 
-        Cross.WebService.Service.InsertCommonHistory((Cross.CommonHistoryType)3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
+        Cross.WebService.Service.InsertCommonHistory(Cross.CommonHistoryType.Retry, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clear, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1)
                                     ,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null);
 
         Application.LoadLevel(2);

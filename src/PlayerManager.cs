@@ -92,7 +92,7 @@ public class PlayerManager : UnitManager {
         ColorUpDate();
 
         if (Application.loadedLevelName == "GameScene"){
-            if (MainManager.mainManager.nowMode == 0){
+            if (MainManager.mainManager.nowMode == MainManager.Stage_Mode){
                 // The flag is set as soon as the tutorial starts, so leaving partway through does
                 // not replay it.
                 if (PlayerPrefs.GetInt("TutorialFlag") == 0){
@@ -147,7 +147,7 @@ public class PlayerManager : UnitManager {
 			deadTime += 0.01f; 
 		}
 
-		if (MainManager.mainManager.nowMode == 1){
+		if (MainManager.mainManager.nowMode == MainManager.Arcade_Mode){
 			if (stageProgressSlider){
 				// This is absolute z over stageMaxLength, not distance from startZPosi. For
 				// example, z 250 on a 1000 length shows 0.25.
@@ -566,7 +566,7 @@ public class PlayerManager : UnitManager {
 
 	private IEnumerator StartCountDown(){
 		yield return null;
-		if (MainManager.mainManager.nowMode == 1){
+		if (MainManager.mainManager.nowMode == MainManager.Arcade_Mode){
 			if (stageProgressSlider){
 				stageProgressSlider.value = transform.position.z / MyGameManager.gameManager.stageManager.arcadeStageMode.stageMaxLength;
 			}

@@ -30,8 +30,7 @@ public class ScreenShotButton : MonoBehaviour
 	private GameObject frontPanel;
 
 	/// <summary>
-	/// Distance the front panel is moved off screen during capture; the code adds and subtracts
-	/// 10000 directly rather than this constant.
+	/// Distance the front panel is moved off screen during capture.
 	/// </summary>
 	private const float PanelOffsetY = 10000f;
 
@@ -62,7 +61,7 @@ public class ScreenShotButton : MonoBehaviour
 
 	private void Start()
 	{
-		folderPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "/HyperDome";
+		folderPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "/" + folderName;
 		if (targetTexture != null)
 		{
 			textureHeight = targetTexture.rectTransform.sizeDelta.y;
@@ -91,7 +90,7 @@ public class ScreenShotButton : MonoBehaviour
 			// Second-resolution timestamp, e.g. "2024-01-02-03-04-05.png"; two captures in the
 			// same second share a name and the older file is deleted first.
 			string text = DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
-			fileName = string.Empty + text + ".png";
+			fileName = ssName + text + extension;
 			path = string.Empty;
 			switch (Application.platform)
 			{
@@ -151,7 +150,7 @@ public class ScreenShotButton : MonoBehaviour
 				Vector3 localPosition2 = frontPanel.transform.localPosition;
 				// Moved down so the front panel is out of the captured frame; CaptureEnd moves it
 				// back by the same amount.
-				gameObject.transform.localPosition = new Vector3(x, y - 10000f, localPosition2.z);
+				gameObject.transform.localPosition = new Vector3(x, y - PanelOffsetY, localPosition2.z);
 			}
 			Application.CaptureScreenshot(path);
 			Debug.Log("path:" + path);
@@ -193,7 +192,7 @@ public class ScreenShotButton : MonoBehaviour
 			float x = localPosition.x;
 			float y = localPosition.y;
 			Vector3 localPosition2 = frontPanel.transform.localPosition;
-			gameObject.transform.localPosition = new Vector3(x, y + 10000f, localPosition2.z);
+			gameObject.transform.localPosition = new Vector3(x, y + PanelOffsetY, localPosition2.z);
 		}
 		ScanMedia(folderPath + "/" + fileName);
 		if (targetTexture != null)
@@ -226,7 +225,7 @@ public class ScreenShotButton : MonoBehaviour
 		}
 		screenShotShareButton.url = string.Empty;
 		screenShotShareButton.textureUrl = AbsolutePath;
-		screenShotShareButton.text = ((!Utility.Japanese) ? ("OMG!!\n\nLet's play together!" + "\n\nAndroid\n" + AndroidURL + "\n\n#hyperdome_game") : ("絶対ハマる！新感覚アクションゲーム\n\nいっしょにあそぼう！！" + "\n\nAndroid\n" + AndroidURL + "\n\n#hyperdome_game"));
+		screenShotShareButton.text = ((!Utility.Japanese) ? (line1En + "\n\n" + line2En + "\n\nAndroid\n" + AndroidURL + "\n\n" + hashTag) : (line1Jp + "\n\n" + line2Jp + "\n\nAndroid\n" + AndroidURL + "\n\n" + hashTag));
 		if (screenShotShareButtonLabel != null)
 		{
 			screenShotShareButtonLabel.text = ((!Utility.Japanese) ? "SHARE" : "シェアする！");

@@ -115,7 +115,7 @@ public class StageManager : MonoBehaviour {
 			nowStageNum = 0;
 		}
 
-		if (MainManager.mainManager.nowMode == 1)
+		if (MainManager.mainManager.nowMode == MainManager.Arcade_Mode)
 		{
 			if (stageProgressPointer)
 			{

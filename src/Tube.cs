@@ -84,93 +84,93 @@ public class Tube : MonoBehaviour {
 
 			if(this.name[i]=='1')
 			{
-				// DefaultSet left only gimic 0 active, so this swaps it for gimic 10.
-				tubeChildren[i].gimics[0].SetActive(false);
-				tubeChildren[i].gimics[10].SetActive(true);
+				// DefaultSet left only the floor gimic active, so this swaps it for the fall gimic.
+				tubeChildren[i].gimics[(int)GimicType.floor].SetActive(false);
+				tubeChildren[i].gimics[(int)GimicType.fall].SetActive(true);
 			}
 
 			else if (this.name[i] =='2')
 			{
-				tubeChildren[i].gimics[1].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.outGround].SetActive(true);
 			}
 
 			else if (this.name[i] == '3')
 			{
-				tubeChildren[i].gimics[3].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.boostZone].SetActive(true);
 			}
 
 			else if (this.name[i] == '4')
 			{
-				tubeChildren[i].gimics[4].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.decelerationBoostZone].SetActive(true);
 			}
 
 			else if (this.name[i] == '5')
 			{
-				tubeChildren[i].gimics[1].SetActive(false);
+				tubeChildren[i].gimics[(int)GimicType.outGround].SetActive(false);
 				// The wall stays in its default state until the tube is within 190 units ahead of
 				// the player.
-				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[0], DropDownWall, 190));
-				tubeChildren[i].gimics[10].SetActive(true);
+				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[(int)GimicType.floor], DropDownWall, 190));
+				tubeChildren[i].gimics[(int)GimicType.fall].SetActive(true);
 			}
 
 			else if(this.name[i] == '6')
 			{
-				tubeChildren[i].gimics[11].SetActive(true);
-				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[11], RiseUpWall, 190));
+				tubeChildren[i].gimics[(int)GimicType.riseWall].SetActive(true);
+				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[(int)GimicType.riseWall], RiseUpWall, 190));
 			}
 
 			else if(this.name[i] == '7')
 			{
-				tubeChildren[i].gimics[6].SetActive(true);
-				centerEffects[1].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.NarrowZone].SetActive(true);
+				centerEffects[(int)CenterEffectType.waring].SetActive(true);
 			}
 
 			else if(this.name[i] == '8')
 			{
-				tubeChildren[i].gimics[7].SetActive(true);
-				centerEffects[1].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.UpperMistZone].SetActive(true);
+				centerEffects[(int)CenterEffectType.waring].SetActive(true);
 			}
 
 			else if(this.name[i] == '9')
 			{
-				tubeChildren[i].gimics[0].SetActive(false);
-				tubeChildren[i].gimics[5].SetActive(true);
-				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[5], MirageWall, 180));
+				tubeChildren[i].gimics[(int)GimicType.floor].SetActive(false);
+				tubeChildren[i].gimics[(int)GimicType.MirageWall].SetActive(true);
+				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[(int)GimicType.MirageWall], MirageWall, 180));
 			}
 			else if(this.name[i] =='s')
 			{
-				// Mode 0 always shows gimic 8. Other modes show gimic 12 only when the name
+				// Story mode always shows the coin. Other modes show a bug only when the name
 				// carries an 'f', and each one shown adds to activeBugCount.
-				if (MainManager.mainManager.nowMode == 0)
+				if (MainManager.mainManager.nowMode == MainManager.Stage_Mode)
 				{
-					tubeChildren[i].gimics[8].SetActive(true);
+					tubeChildren[i].gimics[(int)GimicType.Coin].SetActive(true);
 				}
 				else if(this.name.Contains("f"))
 				{
-					tubeChildren[i].gimics[12].SetActive(true);
+					tubeChildren[i].gimics[(int)GimicType.bug].SetActive(true);
 					MyGameManager.gameManager.stageManager.activeBugCount++;
 				}
 			}
 			else if (this.name[i] == 'm')
 			{
-				tubeChildren[i].gimics[11].SetActive(true);
-				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[11], RiseMaxWall, 190));
+				tubeChildren[i].gimics[(int)GimicType.riseWall].SetActive(true);
+				StartCoroutine(WakeUpWall(tubeChildren[i].gimics[(int)GimicType.riseWall], RiseMaxWall, 190));
 			}
 			else if(this.name[i] =='w')
 			{
-				tubeChildren[i].gimics[12].SetActive(true);
+				tubeChildren[i].gimics[(int)GimicType.bug].SetActive(true);
 			}
 			else if(this.name[i] =='t')
 			{
-				TailParticleOn(tubeChildren[i].gimics[9]);
+				TailParticleOn(tubeChildren[i].gimics[(int)GimicType.tailParticle]);
 			}
 			else if(this.name[i] =='g')
 			{
-				centerEffects[0].SetActive(true);
+				centerEffects[(int)CenterEffectType.goal].SetActive(true);
 			}
 			else if (this.name[i] == 'e')
 			{
-				centerEffects[2].SetActive(true);
+				centerEffects[(int)CenterEffectType.ereaPoint].SetActive(true);
 			}
 		}
 
@@ -178,7 +178,7 @@ public class Tube : MonoBehaviour {
 		if (Random.Range(0, 100) < tailParticleParcent)
 		{
 			// With tailParticleParcent at 1, about one tube in a hundred gets a random tail.
-			TailParticleOn(tubeChildren[Random.Range(0, tubeChildren.Length)].gimics[9]);
+			TailParticleOn(tubeChildren[Random.Range(0, tubeChildren.Length)].gimics[(int)GimicType.tailParticle]);
 		}
 	}
 
@@ -215,9 +215,9 @@ public class Tube : MonoBehaviour {
 			}
 		}
 
-		centerEffects[1].SetActive(false);
-		centerEffects[0].SetActive(false);
-		centerEffects[2].SetActive(false);
+		centerEffects[(int)CenterEffectType.waring].SetActive(false);
+		centerEffects[(int)CenterEffectType.goal].SetActive(false);
+		centerEffects[(int)CenterEffectType.ereaPoint].SetActive(false);
 	}
 
 	/// <summary>

@@ -25,7 +25,7 @@ public class Utility : Singleton<Utility>
 	{
 		get
 		{
-			string text = SaveStorageDirectory + "GenerateId.txt";
+			string text = SaveStorageDirectory + GenerateIdFile;
 			Debug.Log("GenerateId Read : " + text);
 			if (System.IO.File.Exists(text))
 			{
@@ -44,7 +44,7 @@ public class Utility : Singleton<Utility>
 			{
 				value = string.Empty;
 			}
-			string text = SaveStorageDirectory + "GenerateId.txt";
+			string text = SaveStorageDirectory + GenerateIdFile;
 			Debug.Log("GenerateId Write : " + text);
 			// Creating the file first makes sure it exists before it is overwritten with the
 			// value.
@@ -81,11 +81,11 @@ public class Utility : Singleton<Utility>
 			{
 				return text;
 			}
-			return PlayerPrefs.GetString("Utility.DeviceIdKey", string.Empty);
+			return PlayerPrefs.GetString(DeviceIdKey, string.Empty);
 		}
 		set
 		{
-			PlayerPrefs.SetString("Utility.DeviceIdKey", value);
+			PlayerPrefs.SetString(DeviceIdKey, value);
 			PlayerPrefs.Save();
 		}
 	}
