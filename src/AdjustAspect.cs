@@ -68,12 +68,12 @@ public class AdjustAspect : MonoBehaviour
 		if (Screen.width > Screen.height)
         {
 			// 横長
-			vScreen.Set(Screen.width, Screen.height, (float)Screen.height / (float)Screen.width);
+			vScreen.Set(Screen.width, Screen.height, (float)Screen.height / Screen.width);
         }
         else
         {
 			// 縦長
-			vScreen.Set(Screen.width, Screen.height, (float)Screen.width / (float)Screen.height);
+			vScreen.Set(Screen.width, Screen.height, (float)Screen.width / Screen.height);
         }
 
 		// カメラに対して設定するRect

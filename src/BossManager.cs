@@ -63,7 +63,7 @@ public class BossManager : EnemyManager
         StartCoroutine(RotateAI());
         StartCoroutine("AttackAI_BOSS_" + bossNumber);
         HPSlider.gameObject.SetActive(true);
-        HPSlider.value = (float)HP / (float)HPMax;
+        HPSlider.value = (float)HP / HPMax;
         nameText.text = name;
     }
 
@@ -73,9 +73,9 @@ public class BossManager : EnemyManager
         // If this hit is fatal, Death runs inside base.Damage, so the slider is hidden before its
         // value is set.
         base.Damage(point);
-        // The float casts avoid integer division. For example, HP 30 of HPMax 120 gives 0.25,
+        // The float cast avoids integer division. For example, HP 30 of HPMax 120 gives 0.25,
         // where int division would give 0. HPMax 0 gives a non-finite value.
-        HPSlider.value = (float)HP / (float)HPMax;
+        HPSlider.value = (float)HP / HPMax;
     }
 
     public override void Death()
@@ -300,9 +300,9 @@ IEnumerator AttackAI_BOSS_1()
     /// </summary>
     GameObject CreateBullet(int id,int damageRate,int attackP)
     {
-        var obj = ObjectPool.instance.GetGameObject(shotPrefab[id], attackPoint[attackP].position, Quaternion.identity);
-        obj.GetComponent<Bullet>().point = AttackPoint * damageRate;
-        return obj;
+        var bullet = ObjectPool.instance.GetGameObject(shotPrefab[id], attackPoint[attackP].position, Quaternion.identity);
+        bullet.GetComponent<Bullet>().point = AttackPoint * damageRate;
+        return bullet;
 
     }
 }

@@ -44,10 +44,6 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
 
     public static void GooglePlayScoreSet(int score, string id)
     {
-        // The int widens to long with no loss, since ReportScore takes a long.
-        long scoreLong = score;
-        string votreLeaderBoardID = id;
-
         // One shared callback is created lazily and reused for every score report.
         if(fn == null)
         {
@@ -57,6 +53,6 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
             });
         }
 
-        Social.ReportScore(scoreLong, votreLeaderBoardID, fn);
+        Social.ReportScore(score, id, fn);
     }
 }

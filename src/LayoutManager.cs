@@ -206,12 +206,11 @@ public class LayoutManager : MonoBehaviour {
             // With fewer than ten enemies the kill rate counts as 0.
             if (MyGameManager.gameManager.stageManager.activeBugCount >= 10)
             {
-                average = (float)this.destroyCount / (float)MyGameManager.gameManager.stageManager.activeBugCount;
+                average = (float)this.destroyCount / MyGameManager.gameManager.stageManager.activeBugCount;
             }
 
             float distance = 0;
-            float f = MyGameManager.gameManager.playerManager.transform.position.z - MyGameManager.gameManager.playerManager.startZPosi;
-            distance = (float)f / (float)(MyGameManager.gameManager.stageManager.arcadeStageMode.stageMaxLength);
+            distance = (MyGameManager.gameManager.playerManager.transform.position.z - MyGameManager.gameManager.playerManager.startZPosi) / MyGameManager.gameManager.stageManager.arcadeStageMode.stageMaxLength;
 
             // Converts the fraction of the course travelled into a step score: under 8% gives 0.2
             // and from 40% up gives 1.
@@ -238,13 +237,13 @@ public class LayoutManager : MonoBehaviour {
             
             // Each hit taken costs 0.2; for example kill rate 0.6, distance 0.8 and one hit give
             // ((1.4 - 0.2)/2)*100 = 60.
-            int clearPoint = (int)Math.Round((double)((((average + distance)-0.2f*MyGameManager.gameManager.playerManager.damegedCount) / 2) * 100f)); ;
+            int clearPoint = (int)Math.Round((((average + distance)-0.2f*MyGameManager.gameManager.playerManager.damegedCount) / 2) * 100f);
             float scorevalue = 1f;
             resultLayout.rateText = MainManager.mainManager.ArcadeModeClearRateReturn(resultLayout.rateText,clearPoint , ref scorevalue);
             
             // scorevalue is set by the rating call, so materials earned are the score scaled by
             // the rating; score 1000 at 1.2 gives 1200.
-            int getSozai = (int)Math.Round((double)(score * scorevalue));
+            int getSozai = (int)Math.Round(score * scorevalue);
             MainManager.mainManager.sozaiValue += getSozai;
             this.resultLayout.getSozaiText.text = getSozai.ToString();
 

@@ -184,8 +184,7 @@ public class MyGameManager : MonoBehaviour
 
             StageData stagedata = new StageData();
 
-            int MaxCoins = stagedata.stageCoinMax[MainManager.mainManager.nowStageNum];
-            MaxCoin = MaxCoins;
+            MaxCoin = stagedata.stageCoinMax[MainManager.mainManager.nowStageNum];
 
             int stageNum = MainManager.mainManager.nowStageNum + 1;
             int clear;

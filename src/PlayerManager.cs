@@ -160,7 +160,7 @@ public class PlayerManager : UnitManager {
 	void Update(){
 		float localPlayerRotateZ = playerHeadTransform.rotation.eulerAngles.z;
 		// LerpAngle wraps across 360, so the roll eases toward the target the short way round.
-		float lerpZ =  Mathf.LerpAngle(localPlayerRotateZ, (float)tubeHeadLerpZ, Time.deltaTime);
+		float lerpZ =  Mathf.LerpAngle(localPlayerRotateZ, tubeHeadLerpZ, Time.deltaTime);
 		
 		playerHeadTransform.transform.eulerAngles = new Vector3(0, 0, lerpZ);
 		
@@ -472,7 +472,7 @@ public class PlayerManager : UnitManager {
 		Debug.Log("pointP " + point);
 		base.Damage(point);
 		if (!dead){
-			HPSlider.value = (float)HP / (float)HPMax;
+			HPSlider.value = (float)HP / HPMax;
 			HPSlider.gameObject.SetActive(true);
 			// Each hit restarts the 3 s timer that hides the HP bar.
 			CancelInvoke("HPSliderOff");
@@ -545,7 +545,7 @@ public class PlayerManager : UnitManager {
 		while(!dead){
 			yield return new WaitForSeconds(0.4f);
 			MainManager.mainManager.oilValue--;
-			OilValueSlider.value = (float)MainManager.mainManager.oilValue/(float)startTimeOilValue;
+			OilValueSlider.value = (float)MainManager.mainManager.oilValue/startTimeOilValue;
 			if (MainManager.mainManager.oilValue <= 0){
                 if (MyGameManager.gameManager.debugManager.muteki == false){
                     jetParticle.Stop();

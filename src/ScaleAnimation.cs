@@ -9,7 +9,6 @@ public class ScaleAnimation : MonoBehaviour {
 	// Use this for initialization 
     void Start()
     {
-        var tests = transform.localScale.y;
     }
     public void ScaleChenge()
     {

@@ -90,7 +90,7 @@ public class StageProgressPointer : MonoBehaviour
         for (int i = 0; i < wait.Length; i++)
         {
             // For example, a stage starting at 150 on a 600 course gives 0.25.
-            kugiriV[i] = (float)wait[i] / (float)arcadeStageMode.stageMaxLength;
+            kugiriV[i] = (float)wait[i] / arcadeStageMode.stageMaxLength;
         }
 
         for (int i = 0; i < stageProgressBarLayout.Length; i++)

@@ -140,8 +140,6 @@ public class StageSelectManager : MonoBehaviour {
 	/// <param name="buttonObje">ボタンオブジェ</param>
 	public void StageSelect(GameObject buttonObje)
 	{
-		int playnum = PrefsManager.LoadPlayCountNum(1);
-
 		// With a play count of 0, the help opens instead of a stage.
 		if (PrefsManager.LoadPlayCountNum(1) == 0)
 		{
