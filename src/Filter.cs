@@ -12,17 +12,17 @@ public class Filter : Singleton<Filter>
 	/// </summary>
 	public static void On()
 	{
-		if (!(Singleton<Filter>.Instance == null) && !(Singleton<Filter>.Instance.root == null) && !Singleton<Filter>.Instance.root.gameObject.activeSelf)
+		if (Instance != null && Instance.root != null && !Instance.root.activeSelf)
 		{
-			Singleton<Filter>.Instance.root.gameObject.SetActive(value: true);
+			Instance.root.SetActive(true);
 		}
 	}
 
 	public static void Off()
 	{
-		if (!(Singleton<Filter>.Instance == null) && !(Singleton<Filter>.Instance.root == null) && Singleton<Filter>.Instance.root.gameObject.activeSelf)
+		if (Instance != null && Instance.root != null && Instance.root.activeSelf)
 		{
-			Singleton<Filter>.Instance.root.gameObject.SetActive(value: false);
+			Instance.root.SetActive(false);
 		}
 	}
 }

@@ -91,7 +91,7 @@ public class MainManager : MonoBehaviour
 	{
 		if (!created)
 		{
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			DontDestroyOnLoad(gameObject);
 			created = true;
 			mainManager = this;
 			AllBestScoreGet();
@@ -113,7 +113,7 @@ public class MainManager : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -241,17 +241,7 @@ public class MainManager : MonoBehaviour
 
 	public bool GetStageClearFlag(int num)
 	{
-		int value = PlayerPrefs.GetInt(stageClearFlagString + num);
-		int flag;
-		if (value == 0)
-		{
-			flag = 0;
-		}
-		else
-		{
-			flag = 1;
-		}
-		return flag != 0;
+		return PlayerPrefs.GetInt(stageClearFlagString + num) != 0;
 	}
 
 	public void UpdateStageClearFlag(int num, bool set)
@@ -276,28 +266,28 @@ public class MainManager : MonoBehaviour
 	{
 		// Integer percent, e.g. 7 of 20 is 35, giving C; max of 0 throws, and above 100 leaves the
 		// text unchanged.
-		int num = parcent * 100 / max;
-		if (num <= 20)
+		int percent = parcent * 100 / max;
+		if (percent <= 20)
 		{
 			text.text = "D";
 			text.color = Color.red;
 		}
-		else if (num <= 40)
+		else if (percent <= 40)
 		{
 			text.text = "C";
 			text.color = Color.green;
 		}
-		else if (num <= 60)
+		else if (percent <= 60)
 		{
 			text.text = "B";
 			text.color = Color.magenta;
 		}
-		else if (num <= 80)
+		else if (percent <= 80)
 		{
 			text.text = "A";
 			text.color = Color.blue;
 		}
-		else if (num <= 100)
+		else if (percent <= 100)
 		{
 			text.text = "S";
 			text.color = Color.yellow;
@@ -311,32 +301,31 @@ public class MainManager : MonoBehaviour
 	/// </summary>
 	public Text ArcadeModeClearRateReturn(Text text, int parcent, ref float sozaiRate)
 	{
-		int num = parcent;
-		if (num <= 35)
+		if (parcent <= 35)
 		{
 			text.text = "D";
 			text.color = Color.red;
 			sozaiRate = 1f;
 		}
-		else if (num <= 50)
+		else if (parcent <= 50)
 		{
 			text.text = "C";
 			text.color = Color.green;
 			sozaiRate = 1.05f;
 		}
-		else if (num <= 70)
+		else if (parcent <= 70)
 		{
 			text.text = "B";
 			text.color = Color.magenta;
 			sozaiRate = 1.1f;
 		}
-		else if (num <= 93)
+		else if (parcent <= 93)
 		{
 			text.text = "A";
 			text.color = Color.blue;
 			sozaiRate = 1.15f;
 		}
-		else if (num <= 100)
+		else if (parcent <= 100)
 		{
 			text.text = "S";
 			text.color = Color.yellow;
@@ -371,8 +360,7 @@ public class MainManager : MonoBehaviour
 	{
 		if (timeSeconds > 0)
 		{
-			int num = 200;
-			if (timeSeconds >= num)
+			if (timeSeconds >= 200)
 			{
 				if (timeSeconds > 86400)
 				{

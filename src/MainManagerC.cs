@@ -110,18 +110,18 @@ public class MainManagerC : MainManagerBase
 		{
 			return null;
 		}
-		MainManagerC component = MainManagerBase.Instance.GetComponent<MainManagerC>();
-		if (component == null || component.interstitial == null)
+		MainManagerC manager = MainManagerBase.Instance.GetComponent<MainManagerC>();
+		if (manager == null || manager.interstitial == null)
 		{
 			return null;
 		}
-		return component.interstitial;
+		return manager.interstitial;
 	}
 
 	public static void LoadInterstitial()
 	{
 		AdController interstitial = MainManagerC.GetInterstitial();
-		if (!(interstitial == null))
+		if (interstitial != null)
 		{
 			interstitial.Load();
 		}
@@ -130,7 +130,7 @@ public class MainManagerC : MainManagerBase
 	public static void ShowInterstitial()
 	{
 		AdController interstitial = MainManagerC.GetInterstitial();
-		if (!(interstitial == null))
+		if (interstitial != null)
 		{
 			interstitial.Show();
 		}
@@ -147,8 +147,7 @@ public class MainManagerC : MainManagerBase
 			int? judge = m.data[0].int02;
 			if (judge.HasValue)
 			{
-				int? judgeValue = m.data[0].int02;
-				UnityAdsJudge = judgeValue.Value;
+				UnityAdsJudge = m.data[0].int02.Value;
 			}
 		}
 	};

@@ -444,24 +444,24 @@ public class PlayerEditManager : MonoBehaviour
         // otherwise the sozai one.
         if (MainManager.mainManager.onceOnlyRecoverOilFlag)
         {
-            foreach (GameObject obj in oilTypeTextsFree)
+            foreach (GameObject textObject in oilTypeTextsFree)
             {
-                obj.SetActive(true);
+                textObject.SetActive(true);
             }
-            foreach (GameObject obj in oilTypeTextsSozai)
+            foreach (GameObject textObject in oilTypeTextsSozai)
             {
-                obj.SetActive(false);
+                textObject.SetActive(false);
             }
         }
         else
         {
-            foreach (GameObject obj in oilTypeTextsFree)
+            foreach (GameObject textObject in oilTypeTextsFree)
             {
-                obj.SetActive(false);
+                textObject.SetActive(false);
             }
-            foreach (GameObject obj in oilTypeTextsSozai)
+            foreach (GameObject textObject in oilTypeTextsSozai)
             {
-                obj.SetActive(true);
+                textObject.SetActive(true);
             }
         }
     }

@@ -89,8 +89,7 @@ public class ScreenShotButton : MonoBehaviour
 		{
 			// Second-resolution timestamp, e.g. "2024-01-02-03-04-05.png"; two captures in the
 			// same second share a name and the older file is deleted first.
-			string text = DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
-			fileName = ssName + text + extension;
+			fileName = ssName + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + extension;
 			path = string.Empty;
 			switch (Application.platform)
 			{
@@ -143,14 +142,10 @@ public class ScreenShotButton : MonoBehaviour
 			}
 			if (frontPanel != null)
 			{
-				GameObject gameObject = frontPanel;
-				Vector3 localPosition = gameObject.transform.localPosition;
-				float x = localPosition.x;
-				float y = localPosition.y;
-				Vector3 localPosition2 = frontPanel.transform.localPosition;
+				Vector3 localPosition = frontPanel.transform.localPosition;
 				// Moved down so the front panel is out of the captured frame; CaptureEnd moves it
 				// back by the same amount.
-				gameObject.transform.localPosition = new Vector3(x, y - PanelOffsetY, localPosition2.z);
+				frontPanel.transform.localPosition = new Vector3(localPosition.x, localPosition.y - PanelOffsetY, localPosition.z);
 			}
 			Application.CaptureScreenshot(path);
 			Debug.Log("path:" + path);
@@ -187,26 +182,22 @@ public class ScreenShotButton : MonoBehaviour
 	{
 		if (frontPanel != null)
 		{
-			GameObject gameObject = frontPanel;
-			Vector3 localPosition = gameObject.transform.localPosition;
-			float x = localPosition.x;
-			float y = localPosition.y;
-			Vector3 localPosition2 = frontPanel.transform.localPosition;
-			gameObject.transform.localPosition = new Vector3(x, y + PanelOffsetY, localPosition2.z);
+			Vector3 localPosition = frontPanel.transform.localPosition;
+			frontPanel.transform.localPosition = new Vector3(localPosition.x, localPosition.y + PanelOffsetY, localPosition.z);
 		}
 		ScanMedia(folderPath + "/" + fileName);
 		if (targetTexture != null)
 		{
 			byte[] data = System.IO.File.ReadAllBytes(AbsolutePath);
 			// Size 0 is replaced when LoadImage decodes the PNG.
-			Texture2D texture2D = new Texture2D(0, 0, TextureFormat.RGB24, mipmap: false);
-			texture2D.Apply(updateMipmaps: true, makeNoLongerReadable: true);
-			texture2D.LoadImage(data);
+			Texture2D texture = new Texture2D(0, 0, TextureFormat.RGB24, mipmap: false);
+			texture.Apply(updateMipmaps: true, makeNoLongerReadable: true);
+			texture.LoadImage(data);
 			data = null;
 			// Frees the previous preview texture before the new one is assigned, so repeated
 			// captures don't pile up textures.
 			TextureRelease();
-			targetTexture.texture = texture2D;
+			targetTexture.texture = texture;
 			targetTexture.SetNativeSize();
 			Vector2 sizeDelta = targetTexture.rectTransform.sizeDelta;
 			// Fits the longer side to the original height: a 1920x1080 image with textureHeight
@@ -242,23 +233,23 @@ public class ScreenShotButton : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					using (AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getApplicationContext"))
+					using (AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("android.media.MediaScannerConnection"))
+						using (AndroidJavaClass mediaScannerConnection = new AndroidJavaClass("android.media.MediaScannerConnection"))
 						{
-							using (AndroidJavaClass androidJavaClass3 = new AndroidJavaClass("android.os.Environment"))
+							using (AndroidJavaClass environment = new AndroidJavaClass("android.os.Environment"))
 							{
-								using (AndroidJavaObject androidJavaObject3 = androidJavaClass3.CallStatic<AndroidJavaObject>("getExternalStorageDirectory", new object[0]))
+								using (AndroidJavaObject externalStorageDirectory = environment.CallStatic<AndroidJavaObject>("getExternalStorageDirectory", new object[0]))
 								{
-									string text = androidJavaObject3.Call<string>("toString", new object[0]) + fileName;
-									Debug.Log("search path : " + text);
-									androidJavaClass2.CallStatic("scanFile", androidJavaObject2, new string[1]
+									string scanPath = externalStorageDirectory.Call<string>("toString", new object[0]) + fileName;
+									Debug.Log("search path : " + scanPath);
+									mediaScannerConnection.CallStatic("scanFile", context, new string[1]
 									{
-										text
+										scanPath
 									}, new string[1]
 									{
 										"image/png"
@@ -276,7 +267,7 @@ public class ScreenShotButton : MonoBehaviour
 	{
 		if (targetTexture.mainTexture != null)
 		{
-			UnityEngine.Object.Destroy(targetTexture.mainTexture);
+			Destroy(targetTexture.mainTexture);
 		}
 	}
 
@@ -294,7 +285,7 @@ public class ScreenShotButton : MonoBehaviour
 		if (!zoomAnim)
 		{
 			zoomAnim = true;
-			zoomFilter.SetActive(value: true);
+			zoomFilter.SetActive(true);
 			zoom = !zoom;
 		}
 	}
@@ -307,7 +298,7 @@ public class ScreenShotButton : MonoBehaviour
 	private void ZoomBackEnd()
 	{
 		zoomAnim = false;
-		zoomFilter.SetActive(value: false);
+		zoomFilter.SetActive(false);
 	}
 
 	/// <summary>

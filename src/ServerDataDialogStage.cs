@@ -12,17 +12,17 @@ public class ServerDataDialogStage : ServerDataDialogBase
 	/// </summary>
 	public override bool JudgeDialogIfType(DialogIfType ifType, int ifValue, int interval, DialogIncentiveType incentiveType, int incentiveValue)
 	{
-		bool flag = base.JudgeDialogIfType(ifType, ifValue, interval, incentiveType, incentiveValue);
-		if (flag)
+		bool judge = base.JudgeDialogIfType(ifType, ifValue, interval, incentiveType, incentiveValue);
+		if (judge)
 		{
-			return flag;
+			return judge;
 		}
 		switch (ifType)
 		{
 		case DialogIfType.Stage:
-			flag = (ifValue == stage);
+			judge = (ifValue == stage);
 			break;
 		}
-		return flag;
+		return judge;
 	}
 }

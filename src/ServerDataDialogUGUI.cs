@@ -33,7 +33,7 @@ public class ServerDataDialogUGUI : ServerDataDialogBase
 	protected override void ShowDialog(DialogId dialogId, AlertDialog.Paramater paramater, DialogDto dialogDto)
 	{
 		base.ShowDialog(dialogId, paramater, dialogDto);
-		root.SetActive(value: true);
+		root.SetActive(true);
 		// Texts come from ActiveDialogDto after the base call, not from the dialogDto argument.
 		DialogDto activeDialogDto = ActiveDialogDto;
 		if (activeDialogDto != null)
@@ -61,6 +61,6 @@ public class ServerDataDialogUGUI : ServerDataDialogBase
 	{
 		base.OnCommonButton(buttonType, _int, _string);
 		// Hides the panel after the base has handled the button.
-		root.SetActive(value: false);
+		root.SetActive(false);
 	}
 }

@@ -25,11 +25,11 @@ public class Utility : Singleton<Utility>
 	{
 		get
 		{
-			string text = SaveStorageDirectory + GenerateIdFile;
-			Debug.Log("GenerateId Read : " + text);
-			if (System.IO.File.Exists(text))
+			string path = SaveStorageDirectory + GenerateIdFile;
+			Debug.Log("GenerateId Read : " + path);
+			if (System.IO.File.Exists(path))
 			{
-				using (System.IO.StreamReader streamReader = new System.IO.StreamReader(text))
+				using (System.IO.StreamReader streamReader = new System.IO.StreamReader(path))
 				{
 					generateId = streamReader.ReadToEnd();
 					streamReader.Close();
@@ -44,15 +44,15 @@ public class Utility : Singleton<Utility>
 			{
 				value = string.Empty;
 			}
-			string text = SaveStorageDirectory + GenerateIdFile;
-			Debug.Log("GenerateId Write : " + text);
+			string path = SaveStorageDirectory + GenerateIdFile;
+			Debug.Log("GenerateId Write : " + path);
 			// Creating the file first makes sure it exists before it is overwritten with the
 			// value.
-			using (System.IO.FileStream fileStream = FileCustom.Create(text))
+			using (System.IO.FileStream fileStream = FileCustom.Create(path))
 			{
 				fileStream.Close();
 			}
-			using (System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(text, append: false))
+			using (System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(path, append: false))
 			{
 				for (int i = 0; i < value.Length; i++)
 				{
@@ -70,16 +70,15 @@ public class Utility : Singleton<Utility>
 	{
 		get
 		{
-			string text = string.Empty;
-			text = UserData.DeviceId;
-			if (!string.IsNullOrEmpty(text))
+			string id = UserData.DeviceId;
+			if (!string.IsNullOrEmpty(id))
 			{
-				return text;
+				return id;
 			}
-			text = UserData.MacAddress;
-			if (!string.IsNullOrEmpty(text))
+			id = UserData.MacAddress;
+			if (!string.IsNullOrEmpty(id))
 			{
-				return text;
+				return id;
 			}
 			return PlayerPrefs.GetString(DeviceIdKey, string.Empty);
 		}

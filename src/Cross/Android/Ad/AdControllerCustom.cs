@@ -15,7 +15,7 @@ namespace Cross.Android.Ad
             get
             {
                 // True once the base controller has a Status; every entry point below checks it.
-                return !(Status == null);
+                return Status != null;
             }
         }
 

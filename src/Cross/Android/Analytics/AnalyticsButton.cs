@@ -66,18 +66,18 @@ namespace Cross.Android.Analytics {
 
 			// Each guard makes the call a silent no-op. An empty tracking id disables analytics
 			// without any error.
-			if(Instance == null || AndroidBase<AnalyticsManager>.Skip || string.IsNullOrEmpty(Id)) {
+			if(Instance == null || Skip || string.IsNullOrEmpty(Id)) {
 				return;
 			}
 
 			// The Java-side object may be absent, for example outside an Android device. In that
 			// case the call is skipped instead of throwing.
-			if(!AndroidBase<AnalyticsManager>.ExistAndroidJavaObject) {
+			if(!ExistAndroidJavaObject) {
 				return;
 			}
 
 			// The Java method receives the tracking id first, followed by the page name.
-			AndroidBase<AnalyticsManager>.CallStatic("sendScreenView", new object[] { Id, page });
+			CallStatic("sendScreenView", new object[] { Id, page });
 		}
 
 		/// <summary>
@@ -86,17 +86,17 @@ namespace Cross.Android.Analytics {
 		public static void SendEvent(string category, string action, string label) {
 			
 
-			if(Instance == null || AndroidBase<AnalyticsManager>.Skip || string.IsNullOrEmpty(Id)) {
+			if(Instance == null || Skip || string.IsNullOrEmpty(Id)) {
 				return;
 			}
 
-			if(!AndroidBase<AnalyticsManager>.ExistAndroidJavaObject) {
+			if(!ExistAndroidJavaObject) {
 				return;
 			}
 
 			// Arguments are passed positionally as id, category, action, label, and must match the
 			// Java method's signature.
-			AndroidBase<AnalyticsManager>.CallStatic("sendEvent", new object[] { Id, category, action, label });
+			CallStatic("sendEvent", new object[] { Id, category, action, label });
 		}
 		#endregion StaticFunction
 	}
